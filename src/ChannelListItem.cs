@@ -101,8 +101,8 @@ public class ChannelListItem
         // With two or more poster addresses the second one is used, otherwise the first. An empty
         // array throws here.
         string url = post_urlArray.Length<2? post_urlArray[0].ToString():post_urlArray[1].ToString();
-        // CacheImage is never set in this class, so the detail page and playback receive it as it
-        // stands.
+        // CacheImage is set where the poster is applied, so the detail page and playback receive
+        // the poster once it has arrived.
         NetworkManager.Instance.Request(url, (tex) =>
         {
             // This callback destroys the current cover even when downloadImg is false, and then
@@ -113,7 +113,8 @@ public class ChannelListItem
             }
             if (downloadImg)
             {
-                image.texture = tex;
+                CacheImage = tex;
+                image.texture = CacheImage;
                 if (logo!=null)
                 {
                     logo.SetActive(false);
