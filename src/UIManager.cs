@@ -8,7 +8,7 @@ namespace Galrinex.VrPlayer
         /// <summary>
         /// 显示页面：UIRoot/WorldRoot下以页面类名命名的对象，没有时创建
         /// </summary>
-        public static T ShowPage<T>(object data) where T : BasePage, new()
+        public static void ShowPage<T>(object data) where T : BasePage, new()
         {
             Transform worldRoot = UIRoot.Instance.transform.FindChild("WorldRoot");
             Transform pageTra = worldRoot.FindChild(typeof(T).Name);
@@ -25,7 +25,6 @@ namespace Galrinex.VrPlayer
             }
             page.gameObject.SetActive(true);
             page.data = data;
-            return page;
         }
     }
 }

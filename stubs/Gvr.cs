@@ -59,7 +59,7 @@ public class GvrViewer : MonoBehaviour
 namespace Gvr.Internal
 {
     /// <summary>
-    /// The phone's VR device under the SDK: it is set up again each time Init is called.
+    /// The phone's VR device under the SDK: here Init has nothing to set up.
     /// </summary>
     public class BaseVRDevice
     {

@@ -254,17 +254,16 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
+        public float fieldOfView;
     }
 
     public struct LayerMask
     {
         /// <summary>
-        /// The engine's built-in layers and the project's own, as its layer settings name them.
+        /// The project's own layers, as its layer settings name them.
         /// </summary>
         static readonly Dictionary<string, int> layers = new Dictionary<string, int>
         {
-            { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 },
             { "LeftEye", 8 }, { "RightEye", 9 },
         };
 
