@@ -171,16 +171,25 @@ public class CacheItem
         this.btnPause.onClick.AddListener(OnClickPuse);
         this.btnDownload.onClick.AddListener(OnClickDownload);
         this.btnPlay.gameObject.SetActive(false);
-       // Every InitItem call adds to these shared lists and Clear never removes from them, so
-       // rebinding a row adds duplicates.
-       CachePageRequest. url.Add(ItemData.url);
-       CachePageRequest.title.Add(ItemData.title);
+       // A download is listed once, however often its row is bound again.
+       if (!CachePageRequest.url.Contains(ItemData.url))
+       {
+           CachePageRequest. url.Add(ItemData.url);
+           CachePageRequest.title.Add(ItemData.title);
+       }
 
        LogUtil.Log("+++++++++++++++++++CachePageRequest.url" + CachePageRequest.url.Count);
         if (ItemData.image.StartsWith("http"))
         {
             NetworkManager.Instance.Request(ItemData.image, (tex) =>
             {
+                // A cover that arrives after the row was cleared or bound to another download is
+                // destroyed, not shown.
+                if (ItemData != data)
+                {
+                    GameObject.DestroyImmediate(tex, true);
+                    return;
+                }
                 // A late callback can replace a cover loaded earlier. Destroying the old texture
                 // first keeps only one texture per row.
                 if (image.texture != DefaultImage)
@@ -188,6 +197,7 @@ public class CacheItem
                     GameObject.DestroyImmediate(image.texture, true);
                 }
                 CacheImage = tex;
+                logo.SetActive(false);
                 image.texture = CacheImage;
             });
         }
@@ -195,6 +205,11 @@ public class CacheItem
         {
             UIRoot.Instance.StartCoroutine(LoadLocalImage("file://" + ItemData.image, (tex) =>
             {
+                if (ItemData != data)
+                {
+                    GameObject.DestroyImmediate(tex, true);
+                    return;
+                }
                 if (image.texture != DefaultImage)
                 {
                     GameObject.DestroyImmediate(image.texture, true);

@@ -105,8 +105,13 @@ public class ChannelListItem
         // the poster once it has arrived.
         NetworkManager.Instance.Request(url, (tex) =>
         {
-            // This callback destroys the current cover even when downloadImg is false, and then
-            // does not assign the new one.
+            // A poster that arrives after the row was cleared or bound to another set is
+            // destroyed, and the current cover is kept.
+            if (ItemData != data)
+            {
+                GameObject.DestroyImmediate(tex, true);
+                return;
+            }
             if (image.texture != DefaultImage)
             {
                 GameObject.DestroyImmediate(image.texture, true);

@@ -108,6 +108,13 @@ public class CollectItem
         // imagePath is always requested over the network, even when it is a local path.
         NetworkManager.Instance.Request(ItemData.imagePath, (tex) =>
         {
+            // A cover that arrives after the row was cleared or bound to another record is
+            // destroyed, not shown.
+            if (ItemData != data)
+            {
+                GameObject.DestroyImmediate(tex, true);
+                return;
+            }
             // The previous cover is destroyed before it is replaced. The default texture is kept
             // for Clear to restore.
             if (image.texture != DefaultImage)
