@@ -164,9 +164,9 @@ public class CacheItem
         ItemObj.GetComponent<EventTrigger>().enabled = true;
         // Listeners are removed first because the row is reused, and a rebind would otherwise
         // stack handlers.
-        this.btnDownload.GetComponent<Button>().onClick.RemoveAllListeners();
-        this.btnPause.GetComponent<Button>().onClick.RemoveAllListeners();
-        this.btnPlay.GetComponent<Button>().onClick.RemoveAllListeners();
+        this.btnDownload.onClick.RemoveAllListeners();
+        this.btnPause.onClick.RemoveAllListeners();
+        this.btnPlay.onClick.RemoveAllListeners();
         this.btnPlay.onClick.AddListener(StartPlay);
         this.btnPause.onClick.AddListener(OnClickPuse);
         this.btnDownload.onClick.AddListener(OnClickDownload);
@@ -261,12 +261,12 @@ public class CacheItem
         data.sd_url = string.Empty;
         // A downloaded video plays only from its local file, so only the HD slot is filled and HD
         // is selected.
-        data.hd_url = ItemData.localurl; ;
+        data.hd_url = ItemData.localurl;
         data.uhd_url = string.Empty;
         data.type = GetVideoType(ItemData.title);
         data.definition = Definition.HD;
         // A title containing "_ISINTER" marks the video as interactive.
-        data.is_interaction = ItemData.title.Contains("_ISINTER") == true ? true : false; ;
+        data.is_interaction = ItemData.title.Contains("_ISINTER");
         data.scripts = ItemData.scripts;
         data.targetSceneID=1;
         AppConst.selectedVideoData = data;
@@ -332,9 +332,7 @@ public class CacheItem
             txtPercent.text = "已下载：" + txtPercent.text;
         }
         txtSpeed.text = "暂停";
-        string reallyUrl = string.Empty;
-        reallyUrl = ItemData.url;
-        BaseDevice.GetDevice().PauseDownload(reallyUrl);
+        BaseDevice.GetDevice().PauseDownload(ItemData.url);
     }
     /// <summary>
     /// 界面设置
@@ -379,7 +377,7 @@ public class CacheItem
                 this.imgCover.gameObject.SetActive(true);
                 txtPercent.text = ItemData.pecent+"%";
                 txtSpeed.text = ItemData.speed;
-                this.btnDownload.gameObject.SetActive(false); ;
+                this.btnDownload.gameObject.SetActive(false);
                 this.btnPause.gameObject.SetActive(true);
                 this.btnPlay.gameObject.SetActive(false);
                 this.btnPlay.enabled = false;

@@ -48,12 +48,12 @@ public class GoogleVR : BaseVRModule
     {
         head.trackPosition = enabled;
         head.trackRotation = enabled;
-        dragger = GameObject.Find("MediaPlayerManager").GetComponent<DragScreenView>() as DragScreenView;
+        dragger = GameObject.Find("MediaPlayerManager").GetComponent<DragScreenView>();
         if (null != dragger)
         {
             // Dragging the screen is the opposite of gyro tracking, so only one of them controls
             // the view at a time.
-            dragger.DragEnable = enabled == true ? false : true;
+            dragger.DragEnable = !enabled;
             dragger.Refresh();
         }
     }
