@@ -168,7 +168,7 @@ public class CacheItem
         this.btnPause.onClick.RemoveAllListeners();
         this.btnPlay.onClick.RemoveAllListeners();
         this.btnPlay.onClick.AddListener(StartPlay);
-        this.btnPause.onClick.AddListener(OnClickPuse);
+        this.btnPause.onClick.AddListener(OnClickPause);
         this.btnDownload.onClick.AddListener(OnClickDownload);
         this.btnPlay.gameObject.SetActive(false);
        // A download is listed once, however often its row is bound again.
@@ -279,31 +279,31 @@ public class CacheItem
     /// <returns></returns>
     public string GetVideoType(string title)
     {
-        string reslut = string.Empty;
+        string result = string.Empty;
         if (title.Contains("-vr_letf_right" ))
-            reslut ="vr_letf_right" ;
+            result ="vr_letf_right" ;
         else if (title.Contains("-vr_top_bottom" ))
-            reslut ="vr_top_bottom" ;
+            result ="vr_top_bottom" ;
         else  if (title.Contains("-3d_left_right" ))
-            reslut ="3d_left_right" ;
+            result ="3d_left_right" ;
         else  if (title.Contains("-3d_top_bottom" ))
-            reslut ="3d_top_bottom" ;
+            result ="3d_top_bottom" ;
         else if (title.Contains("-180_top_bottom" ))
-            reslut ="180_top_bottom" ;
+            result ="180_top_bottom" ;
         else if (title.Contains("-180_left_right" ))
-            reslut ="180_left_right" ;
+            result ="180_left_right" ;
         else if (title.Contains("-2d_common" ))
-            reslut ="2d_common" ;
+            result ="2d_common" ;
         else if (title.Contains("-2d_cinema" ))
-            reslut ="2d_cinema" ;
+            result ="2d_cinema" ;
         else
-            reslut ="vr" ;
-        return reslut;
+            result ="vr" ;
+        return result;
     }
     /// <summary>
     /// 检查网络后继续下载
     /// </summary>
-    private void OnClickPuse() 
+    private void OnClickPause() 
     {
         Utils.CheckNetState(StartLoad); 
     

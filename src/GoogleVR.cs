@@ -135,10 +135,10 @@ public class GoogleVR : BaseVRModule
         controller.matchMonoFOV = 1f;
         controller.matchByZoom = 1f;
         int baseFov = BaseDevice.GetDevice().GetGlassInfo().fov;
-        int deltaFoc = BaseDevice.GetDevice().GetDeltaFov();
+        int deltaFov = BaseDevice.GetDevice().GetDeltaFov();
         // For example, a glass fov of 90 with a delta of -5 gives a field of view of 85. This
         // method also runs from RefreshConfig, so changing the viewer re-applies it.
-        mainCam.fieldOfView = baseFov + deltaFoc;
+        mainCam.fieldOfView = baseFov + deltaFov;
         Gvr.Internal.BaseVRDevice.GetDevice().Init();
         
     }
